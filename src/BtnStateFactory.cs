@@ -1,0 +1,237 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+
+namespace ActiveReports
+{
+    /// <summary>
+    /// Enables or disables toolbar buttons by position; button i, image i and icon path i must be
+    /// added in the same order, so the three lists stay index-aligned.
+    /// </summary>
+    class BtnStateFactory
+    {
+        private List<CmdState> m_ListCmdStates = new List<CmdState>();
+
+        private List<Button> m_ListBtns = new List<Button>();
+        private List<Image> m_ImageList = new List<Image>();
+
+        private List<string> m_AbleImageList = new List<string>();
+        private List<string> m_DisableImageList = new List<string>();
+
+        public BtnStateFactory()
+        {
+            InitAbleImageList();
+            InitDisableImageList();
+        }
+
+        /// <summary>
+        /// Order matters: entry i is the icon for button i, and it must match the same entry in the
+        /// disabled list.
+        /// </summary>
+        private void InitAbleImageList()
+        {
+            m_AbleImageList.Add("Resources/print.png");
+            m_AbleImageList.Add("Resources/ExportExcel.png");
+            m_AbleImageList.Add("Resources/stastics.png");
+            m_AbleImageList.Add("Resources/preview.png");
+            m_AbleImageList.Add("Resources/new.png");
+            m_AbleImageList.Add("Resources/design.png");
+            m_AbleImageList.Add("Resources/DetailReport.png");
+            m_AbleImageList.Add("Resources/TreeReport.png");
+            m_AbleImageList.Add("Resources/Alert.png");
+            m_AbleImageList.Add("Resources/cloudindex.png");
+            m_AbleImageList.Add("Resources/indexlib.png");
+            m_AbleImageList.Add("Resources/consection.png");
+        }
+
+        /// <summary>
+        /// Must keep the same count and order as the enabled list, or a button gets the wrong grey
+        /// icon.
+        /// </summary>
+        private void InitDisableImageList()
+        {
+            m_DisableImageList.Add("Resources/dis_print.png");
+            m_DisableImageList.Add("Resources/dis_ExportExcel.png");
+            m_DisableImageList.Add("Resources/dis_stastics.png");
+            m_DisableImageList.Add("Resources/dis_preview.png");
+            m_DisableImageList.Add("Resources/dis_new.png");
+            m_DisableImageList.Add("Resources/dis_design.png");
+            m_DisableImageList.Add("Resources/dis_DetailReport.png");
+            m_DisableImageList.Add("Resources/dis_TreeReport.png");
+            m_DisableImageList.Add("Resources/dis_Alert.png");
+            m_DisableImageList.Add("Resources/dis_cloudindex.png");
+            m_DisableImageList.Add("Resources/dis_indexlib.png");
+            m_DisableImageList.Add("Resources/dis_consection.png");
+        }
+
+        /// <summary>
+        /// A non-Button element is stored as null, which fails in StepState when that index is
+        /// reached.
+        /// </summary>
+        public void AddControls(UIElement obj)
+        {
+            m_ListBtns.Add(obj as Button);
+        }
+
+        public void AddBtnImage(Image ImageObj)
+        {
+            m_ImageList.Add(ImageObj);
+        }
+
+        public void AddStates(CmdState state)
+        {
+            m_ListCmdStates.Add(state);
+        }
+
+        /// <summary>
+        /// Clears and nulls every list, so any later call on this instance throws
+        /// NullReferenceException.
+        /// </summary>
+        public void Dispose()
+        {
+            m_ListCmdStates.Clear();
+            m_ListCmdStates = null;
+            m_ListBtns.Clear();
+            m_ListBtns = null;
+            m_ImageList.Clear();
+            m_ImageList = null;
+            m_AbleImageList.Clear();
+            m_AbleImageList = null;
+            m_DisableImageList.Clear();
+            m_DisableImageList = null;
+        }
+
+        /// <summary>
+        /// Positions 4, 5 and 8 are left out, so those buttons show their disabled icons in this
+        /// state.
+        /// </summary>
+        public void CreateInitState(string strName)
+        {
+            CmdState cmdState = new CmdState();
+            List<int> newStateValue = new List<int>();
+            newStateValue.Add(0);
+            newStateValue.Add(1);
+            newStateValue.Add(2);
+            newStateValue.Add(3);
+            newStateValue.Add(6);
+            newStateValue.Add(7);
+            newStateValue.Add(9);
+            newStateValue.Add(10);
+            newStateValue.Add(11);
+            cmdState.StateValue = newStateValue;
+            cmdState.Name = strName;
+            AddStates(cmdState);
+        }
+
+        /// <summary>
+        /// Same as the init state but also enables position 8.
+        /// </summary>
+        public void CreateEcoIndexInitState(string strName)
+        {
+            CmdState cmdState = new CmdState();
+            List<int> newStateValue = new List<int>();
+            newStateValue.Add(0);
+            newStateValue.Add(1);
+            newStateValue.Add(2);
+            newStateValue.Add(3);
+            newStateValue.Add(6);
+            newStateValue.Add(7);
+            newStateValue.Add(8);
+            newStateValue.Add(9);
+            newStateValue.Add(10);
+            newStateValue.Add(11);
+            cmdState.StateValue = newStateValue;
+            cmdState.Name = strName;
+            AddStates(cmdState);
+        }
+
+        /// <summary>
+        /// Enables positions 4 and 5 as well; only 8 stays disabled.
+        /// </summary>
+        public void CreateSelfInitState(string strName)
+        {
+            CmdState cmdState = new CmdState();
+            List<int> newStateValue = new List<int>();
+            newStateValue.Add(0);
+            newStateValue.Add(1);
+            newStateValue.Add(2);
+            newStateValue.Add(3);
+            newStateValue.Add(4);
+            newStateValue.Add(5);
+            newStateValue.Add(6);
+            newStateValue.Add(7);
+            newStateValue.Add(9);
+            newStateValue.Add(10);
+            newStateValue.Add(11);
+
+            cmdState.StateValue = newStateValue;
+            cmdState.Name = strName;
+            AddStates(cmdState);
+        }
+
+        /// <summary>
+        /// Enables position 4 but not 5 or 8.
+        /// </summary>
+        public void CreateNewInitState(string strName)
+        {
+            CmdState cmdState = new CmdState();
+            List<int> newStateValue = new List<int>();
+            newStateValue.Add(0);
+            newStateValue.Add(1);
+            newStateValue.Add(2);
+            newStateValue.Add(3);
+            newStateValue.Add(4);
+            newStateValue.Add(6);
+            newStateValue.Add(7);
+            newStateValue.Add(9);
+            newStateValue.Add(10);
+            newStateValue.Add(11);
+            cmdState.StateValue = newStateValue;
+            cmdState.Name = strName;
+            AddStates(cmdState);
+        }
+
+        /// <summary>
+        /// Applies the named state: each button whose index is in the state's list is enabled, and
+        /// all others are disabled with their grey icon.
+        /// </summary>
+        public void StepState(string cmdName)
+        {
+            try
+            {
+                // Find returns null for an unknown name, so the Contains call below throws
+                // NullReferenceException, which the catch does not handle.
+                CmdState cmdState = m_ListCmdStates.Find(delegate(CmdState obj)
+                {
+                    if (cmdName == obj.Name)
+                        return true;
+                    return false;
+                });
+
+                // Loops over the button count; more buttons than images or icon paths throws
+                // ArgumentOutOfRangeException from ElementAt.
+                for (int i = 0; i < m_ListBtns.Count; ++i)
+                {
+                    if (cmdState.StateValue.Contains(i))
+                    {
+                        // The URI is relative, so the icon is resolved against the application's
+                        // resources.
+                        m_ImageList.ElementAt(i).Source = new BitmapImage(new System.Uri(m_AbleImageList.ElementAt(i), System.UriKind.Relative));
+                        m_ListBtns.ElementAt(i).IsEnabled = true;
+                    }
+                    else
+                    {
+                        m_ImageList.ElementAt(i).Source = new BitmapImage(new System.Uri(m_DisableImageList.ElementAt(i), System.UriKind.Relative));
+                        m_ListBtns.ElementAt(i).IsEnabled = false;
+                    }
+                }
+            }
+            catch (System.ArgumentNullException ee)
+            {
+                MessageBox.Show("CmdState error! " + ee.Message);
+            }
+        }
+    }
+}
