@@ -73,9 +73,18 @@ namespace ActiveReports
             viewer.LoadDocument(name);
         }
 
+        /// <summary>
+        /// Adds one parameter per column of the parameter table, its value taken from row 0.
+        /// </summary>
         public static void GetTableParameters(DataSet ReportData, GrapeCity.ActiveReports.SectionReportModel.ParameterCollection Pcol)
         {
+            DataTable dtParam1 = ReportData.Tables["ParametersTable"];
+            Debug.Assert(null != dtParam1);
 
+            for (int i = 0; i < dtParam1.Columns.Count; i++)
+            {
+                Pcol.Add(new GrapeCity.ActiveReports.SectionReportModel.Parameter() { Key = dtParam1.Columns[i].ColumnName, DefaultValue = Convert.ToString(dtParam1.Rows[0][i]) });
+            }
         }
 
         /// <summary>

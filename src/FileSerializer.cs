@@ -110,8 +110,6 @@ namespace ActiveReports
                         Def.Close();
                     }
                 }
-
-                ImageData = null;
             }
         }
 

@@ -7,11 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using GrapeCity.ActiveReports.Export.Excel.Section;
-using GrapeCity.ActiveReports.Export.Image.Section;
-using GrapeCity.ActiveReports.Export.Html.Section;
 using GrapeCity.ActiveReports.Export.Pdf.Section;
-using GrapeCity.ActiveReports.Export.Xml.Section;
-using GrapeCity.ActiveReports.Export.Text.Section;
 using GrapeCity.ActiveReports.Export.Word.Section;
 using System.Data;
 using System.Xml;
@@ -80,7 +76,7 @@ namespace ActiveReports
             }
 
 
-            ExportDlg infoDlg = new ExportDlg(iReportType, m_Report, Previewer);
+            SimpleExportDlg infoDlg = new SimpleExportDlg(iReportType, m_Report, Previewer, System.IO.Path.GetFileNameWithoutExtension(m_Control.GetTemplateFile()), new BELRIRAProgressBar());
 
             infoDlg.ShowDialog();
         }

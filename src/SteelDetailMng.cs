@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.IO;
 using System.Runtime.InteropServices;
-using DotNetExchange;
 
 namespace ActiveReports
 {
@@ -75,6 +74,12 @@ namespace ActiveReports
         /// </summary>
         public void CallSteelDetailReport()
         {
+            ShellExecute(IntPtr.Zero,
+                new System.Text.StringBuilder("open"),
+                new System.Text.StringBuilder(GetReportAppName()),
+                new System.Text.StringBuilder(SavePath()),
+                new System.Text.StringBuilder(AppDomain.CurrentDomain.BaseDirectory),
+                1);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace ActiveReports
         {
             float fHt = (1 == nRowHeight) ? fHeight : PicLibFace.ToInch(nRowHeight);
             int nDrawHt = (1 == nRowHeight) ? PicLibFace.ToPoint(fHeight) : nRowHeight;
-            Image fmtImage = new Bitmap(PicLibFace.ToPoint(fWidth), nDrawHt, System.Drawing.Imaging.PixelFormat.Format16bppGrayScale);
+            Image fmtImage = new Bitmap(PicLibFace.ToPoint(fWidth), nDrawHt, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics gdiGraphics;
 
             try

@@ -115,7 +115,7 @@ namespace ActiveReports
                                 rect.Height = m_val.ElementAt(k + 3) - rect.Y;
                                 float fStartAngle = m_val.ElementAt(k + 4);
                                 float fSweepAngle = m_val.ElementAt(k + 5);
-                                EllipseArc(pg, rect, fStartAngle, fSweepAngle);
+                                EllipseArc(pg, rect, fStartAngle, fStartAngle + fSweepAngle);
                             }
 
                         }
