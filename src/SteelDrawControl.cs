@@ -77,7 +77,7 @@ namespace ActiveReports
         }
 
         /// <summary>
-        /// Uses the same sizing rules as Draw, but draws on 32bpp ARGB and returns PNG bytes. After
+        /// Uses the same sizing rules and 32bpp ARGB format as Draw, but returns PNG bytes. After
         /// Save the stream position is at its end, so callers must seek to 0 before reading.
         /// </summary>
         public Stream DrawStream(float fWidth, float fHeight, string strPicInfo, int nRowHeight)
