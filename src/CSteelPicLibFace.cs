@@ -15,8 +15,8 @@ namespace ReportExchange
     /// </summary>
     public class CSteelPicLibFace
     {
-        // 每英寸的点数
-        private int m_nInchToPoint = 72;
+        // 每英寸的点数: 1 until a caller calls SetInchToPoint, so the rect's own units are kept
+        private int m_nInchToPoint = 1;
 
         public void SetInchToPoint(int nValue)
         {
@@ -41,8 +41,8 @@ namespace ReportExchange
         }
 
         /// <summary>
-        /// Fills SteelGraphInfo in points for rRect given in inches. A null or blank description, or
-        /// an item that does not parse, gives false and an empty graph.
+        /// Fills SteelGraphInfo at the face's points per inch for rRect given in inches. A null or
+        /// blank description, or an item that does not parse, gives false and an empty graph.
         /// </summary>
         public bool GetARSteelGraphInfo(string strInfo, RectangleF rRect, ARSteelGraphInfo SteelGraphInfo)
         {

@@ -139,8 +139,9 @@ namespace ActiveReports
                                 ARVector2D EndVec = new ARVector2D(EndPt.x - CenterPt.x, EndPt.y - CenterPt.y);
                                 EndVec.y = -EndVec.y;
                                 double dAngle2 = GeomitryAlgorthm.GetRadianToAngle(EndVec.Angle());//角度制
-                                // Both angles are in degrees, measured with y flipped to point up.
-                                EllipseArc(pg, rect, (float)dAngle1, (float)dAngle2);
+                                // The y-up angles are mirrored as DrawSteel does for DrawArc, since
+                                // EllipseArc turns towards +y, down the page.
+                                EllipseArc(pg, rect, 360.0f - (float)dAngle2, 360.0f - (float)dAngle2 + Math.Abs((float)dAngle2 - (float)dAngle1));
                             }
                         }
                     }

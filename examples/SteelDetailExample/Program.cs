@@ -38,7 +38,10 @@ namespace SteelDetailExample
             steel.Columns.Add("钢筋简图");
             steel.Columns.Add("图片");
 
-            SteelDrawControl drawSteel = new SteelDrawControl(new CSteelPicLibFace());
+            // 位图按每英寸72点绘制
+            CSteelPicLibFace face = new CSteelPicLibFace();
+            face.SetInchToPoint(72);
+            SteelDrawControl drawSteel = new SteelDrawControl(face);
             for (int i = 2; i < args.Length; ++i)
             {
                 string strName = "steel" + (i - 1) + ".png";

@@ -19,6 +19,14 @@ namespace ActiveReports.Tests
         // The steel detail table's cell, in inches: 99 x 28 points.
         const float CellWidth = 1.377953f, CellHeight = 0.3937008f;
 
+        // A face as a host sets it up for bitmaps: 72 points to the inch.
+        static CSteelPicLibFace PointFace()
+        {
+            CSteelPicLibFace face = new CSteelPicLibFace();
+            face.SetInchToPoint(72);
+            return face;
+        }
+
         static bool IsDark(Bitmap bmp, int x, int y)
         {
             Color c = bmp.GetPixel(x, y);
@@ -35,7 +43,7 @@ namespace ActiveReports.Tests
         [Fact]
         public void GetARSteelGraphInfo_maps_into_the_rect_in_points()
         {
-            CSteelPicLibFace face = new CSteelPicLibFace();
+            CSteelPicLibFace face = PointFace();
             ARSteelGraphInfo graph = new ARSteelGraphInfo();
             Assert.True(face.GetARSteelGraphInfo("G0:0.1,0.6,0.9,0.6; G1:0,0,1,1,90,180,0; T14,30,0.5,0.5:3000", new RectangleF(1, 0, 2, 1), graph));
 
@@ -63,7 +71,7 @@ namespace ActiveReports.Tests
         [Fact]
         public void DrawStream_returns_a_png_of_the_cell_with_the_bar()
         {
-            Stream png = new SteelDrawControl(new CSteelPicLibFace()).DrawStream(CellWidth, CellHeight, Bar, 1);
+            Stream png = new SteelDrawControl(PointFace()).DrawStream(CellWidth, CellHeight, Bar, 1);
             png.Position = 0;
             AssertBarPicture(new Bitmap(png));
         }
@@ -71,7 +79,7 @@ namespace ActiveReports.Tests
         [Fact]
         public void Draw_gives_the_same_picture_and_OutsideHeight_converts_points_above_1()
         {
-            SteelDrawControl control = new SteelDrawControl(new CSteelPicLibFace());
+            SteelDrawControl control = new SteelDrawControl(PointFace());
             AssertBarPicture((Bitmap)control.Draw(CellWidth, CellHeight, Bar, 1));
 
             Picture pic = new Picture() { Height = 5 };
@@ -106,6 +114,7 @@ namespace ActiveReports.Tests
         public void SteelPicStreamCreater_draws_one_picture_per_code_at_the_row_height_column()
         {
             SteelPicStreamCreater creater = new SteelPicStreamCreater();
+            creater.SetInchToPoint(72);
             DataTable table = SteelTable(1, "unread");
             List<Stream> pictures = new List<Stream>();
             creater.CreateSteelImage(table, pictures);
@@ -134,15 +143,21 @@ namespace ActiveReports.Tests
             Assert.True(IsDark(bmp, 62, 20));
         }
 
+        static PointF Round(PointF pt)
+        {
+            return new PointF((float)Math.Round(pt.X, 3), (float)Math.Round(pt.Y, 3));
+        }
+
         [Fact]
-        public void SteelPicPainer_leaves_the_bar_and_the_label_on_the_page()
+        public void SteelPicPainer_leaves_the_hook_and_the_label_on_the_page_in_inches()
         {
             Page page = new Page();
-            new SteelPicPainer().Draw(new RectangleF(0, 0, 1, 0.5f), Bar, page);
-            (PointF from, PointF to) = page.Lines.Single();
-            Assert.Equal(new PointF(7.2f, 21.6f), new PointF((float)Math.Round(from.X, 2), (float)Math.Round(from.Y, 2)));
-            Assert.Equal(64.8, to.X, 2);
-            Assert.Equal("3000", page.Texts.Single().Text);
+            new SteelPicPainer().Draw(new RectangleF(2, 3, 1.5f, 0.5f), "G0:0.05,0.2,0.05,0.8,0.95,0.8;T24,0,0.5,0.4:4500", page);
+            Assert.Equal(new[] { new PointF(2.075f, 3.1f), new PointF(2.075f, 3.4f) }, new[] { Round(page.Lines[0].From), Round(page.Lines[0].To) });
+            Assert.Equal(new[] { new PointF(2.075f, 3.4f), new PointF(3.425f, 3.4f) }, new[] { Round(page.Lines[1].From), Round(page.Lines[1].To) });
+            Assert.Equal(2, page.Lines.Count);
+            Assert.Equal("4500", page.Texts.Single().Text);
+            Assert.Equal(new PointF(2.75f, 3.2f), Round(page.Texts.Single().Box.Location));
             Assert.Equal(PenStyles.Solid, page.PenStyle);
         }
 
@@ -151,11 +166,20 @@ namespace ActiveReports.Tests
         {
             Page page = new Page();
             new SteelPicPainer().Draw(new RectangleF(0, 0, 1, 1), "G1:0,0,1,1,90,90,0", page);
-            // Rect of 72 points: the 90° point is (36, 72), the 180° point (0, 36).
-            Assert.Equal(36, page.Lines.First().From.X, 3);
-            Assert.Equal(72, page.Lines.First().From.Y, 3);
-            Assert.Equal(0, page.Lines.Last().To.X, 3);
-            Assert.Equal(36, page.Lines.Last().To.Y, 3);
+            // The 90° point is (0.5, 1), the 180° point (0, 0.5).
+            Assert.Equal(new PointF(0.5f, 1), Round(page.Lines.First().From));
+            Assert.Equal(new PointF(0, 0.5f), Round(page.Lines.Last().To));
+        }
+
+        [Fact]
+        public void SteelPicPainer_draws_an_8_value_arc_from_its_start_point_to_its_end_point()
+        {
+            Page page = new Page();
+            // From the right point counter-clockwise to the top point, as the bitmap draws it.
+            new SteelPicPainer().Draw(new RectangleF(0, 0, 1, 1), "G1:0,0,1,1,1,0.5,0.5,0", page);
+            Assert.Equal(new PointF(0.5f, 0), Round(page.Lines.First().From));
+            Assert.Equal(new PointF(1, 0.5f), Round(page.Lines.Last().To));
+            Assert.All(page.Lines, line => Assert.True(line.From.Y <= 0.5f && line.To.Y <= 0.5f));
         }
     }
 }
