@@ -201,14 +201,15 @@ namespace ActiveReports
         {
             try
             {
-                // Find returns null for an unknown name, so the Contains call below throws
-                // NullReferenceException, which the catch does not handle.
+                // Find returns null for an unknown name, which the catch reports as a CmdState error.
                 CmdState cmdState = m_ListCmdStates.Find(delegate(CmdState obj)
                 {
                     if (cmdName == obj.Name)
                         return true;
                     return false;
                 });
+                if (null == cmdState)
+                    throw new System.ArgumentNullException(nameof(cmdName), cmdName);
 
                 // Loops over the button count; more buttons than images or icon paths throws
                 // ArgumentOutOfRangeException from ElementAt.

@@ -49,8 +49,8 @@ namespace ActiveReports
         {
             SectionReport report = new SectionReport();
             // add the actual report in the stream
-            XmlReader reader = XmlReader.Create(@name);
-            report.LoadLayout(reader);
+            using (XmlReader reader = XmlReader.Create(@name))
+                report.LoadLayout(reader);
             // set the printer names
             report.Document.Printer.PrinterName = "";
 

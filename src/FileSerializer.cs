@@ -73,6 +73,7 @@ namespace ActiveReports
 
                 EndReportData();
                 EndImageData();
+                throw;
             }
         }
 

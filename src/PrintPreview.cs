@@ -170,8 +170,8 @@ namespace ActiveReports
                 // in ReportData, or indexing Tables[0] throws.
                 rpt.DataMember = this.ReportData.Tables[0].TableName;
                 // 加载报表
-                XmlReader reader = XmlReader.Create(sTemplateFile);
-                rpt.LoadLayout(reader);
+                using (XmlReader reader = XmlReader.Create(sTemplateFile))
+                    rpt.LoadLayout(reader);
                 rpt.Document.Printer.PrinterName = "";
                 m_bPageDoc = false;
                 m_SectDocument = rpt.Document;

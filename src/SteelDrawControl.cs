@@ -60,6 +60,7 @@ namespace ActiveReports
                     gdiGraphics = Graphics.FromImage(fmtImage);
                     gdiGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
                     DrawSteel(gdiGraphics, SteelGraphInfo);
+                    gdiGraphics.Dispose();
                 }
                 // Runs whether or not parsing succeeded, but is skipped if an exception is thrown
                 // before it.
@@ -95,6 +96,7 @@ namespace ActiveReports
                         gdiGraphics = Graphics.FromImage(fmtImage);
                         gdiGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
                         DrawSteel(gdiGraphics, SteelGraphInfo);
+                        gdiGraphics.Dispose();
                     }
                     SteelGraphInfo._Dispose();
                 }
@@ -264,12 +266,14 @@ namespace ActiveReports
                                 // DrawArc measures angles clockwise on screen, so the end point's
                                 // y-up angle is mirrored to become the start. For example, start
                                 // 0° and end 90° (above the center) give start 270° and sweep 90°,
-                                // running from top to right.
-                                _Graphic.DrawArc(pen, rect, 360.0f - (float)dAngle2, Math.Abs((float)dAngle2 - (float)dAngle1));
+                                // running from top to right; start 315° and end 45° sweep 90°.
+                                _Graphic.DrawArc(pen, rect, 360.0f - (float)dAngle2, ((float)dAngle2 - (float)dAngle1 + 360.0f) % 360.0f);
                             }
                         }
                     }
                 }
+                ft.Dispose();
+                pen.Dispose();
             }
         }
 

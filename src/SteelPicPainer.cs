@@ -141,7 +141,7 @@ namespace ActiveReports
                                 double dAngle2 = GeomitryAlgorthm.GetRadianToAngle(EndVec.Angle());//角度制
                                 // The y-up angles are mirrored as DrawSteel does for DrawArc, since
                                 // EllipseArc turns towards +y, down the page.
-                                EllipseArc(pg, rect, 360.0f - (float)dAngle2, 360.0f - (float)dAngle2 + Math.Abs((float)dAngle2 - (float)dAngle1));
+                                EllipseArc(pg, rect, 360.0f - (float)dAngle2, 360.0f - (float)dAngle2 + ((float)dAngle2 - (float)dAngle1 + 360.0f) % 360.0f);
                             }
                         }
                     }
@@ -156,9 +156,9 @@ namespace ActiveReports
 
         /// <summary>
         /// Approximates a circular arc with chords every nPerAngle degrees. The radius comes from
-        /// the width only. The step count is rounded to nearest with ties to even (75/30 = 2.5
-        /// gives 2), then a final chord reaches fEndAngle. For example, 0 to 100 gives chords
-        /// 0-30-60-90, then 90-100. If the end is below the start, only that single chord is drawn.
+        /// the width only. The step count is rounded down, then a final chord reaches fEndAngle.
+        /// For example, 0 to 100 gives chords 0-30-60-90, then 90-100, and 0 to 80 gives 0-30-60,
+        /// then 60-80. If the end is below the start, only that single chord is drawn.
         /// </summary>
         private void EllipseArc(Page pg, RectangleF rRect, float fStartAngle, float fEndAngle)
         {
@@ -166,7 +166,7 @@ namespace ActiveReports
             float fRad = rRect.Width / 2;
             ARPoint2D CenterPt = new ARPoint2D(rRect.X + rRect.Width / 2, rRect.Y + rRect.Height / 2);
 
-            int nAngle = System.Convert.ToInt32((fEndAngle - fStartAngle) / nPerAngle);
+            int nAngle = (int)((fEndAngle - fStartAngle) / nPerAngle);
 
             ARPoint2D ptS = GetPtOnArc(CenterPt, fStartAngle, fRad);
             ARPoint2D ptStart = ptS;

@@ -69,8 +69,8 @@ namespace ActiveReports
             string SteelCode;
             foreach (System.Data.DataRow _Row in _Table.Rows)
             {
-                // A null code throws ArgumentNullException from ContainsKey.
-                SteelCode = _Row[5] as string;
+                // A DBNull cell gives an empty code, drawn as a blank picture.
+                SteelCode = Convert.ToString(_Row[5]);
                 if (!_dictoary.ContainsKey(SteelCode))
                 {
                     float fSteelWidth = m_fWidth;

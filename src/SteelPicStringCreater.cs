@@ -33,9 +33,8 @@ namespace ActiveReports
             string SteelCode;
             foreach (System.Data.DataRow _Row in _Table.Rows)
             {
-                // A non-string or DBNull cell gives null, and the dictionary throws
-                // ArgumentNullException on a null key.
-                SteelCode = _Row[5] as string;
+                // A DBNull cell gives an empty code, drawn as a blank picture.
+                SteelCode = Convert.ToString(_Row[5]);
                 if (!_dictoary.ContainsKey(SteelCode))
                 {
                     _List.Add(m_SteelPicFormat.DrawString(m_nWidth, m_nHeight, SteelCode));

@@ -114,6 +114,10 @@ namespace ActiveReports.Tests
                 loaded.Deserialize(path);
                 Assert.Equal("办公楼", loaded.ReportData.Tables["ParametersTable"].Rows[0]["工程名称"]);
                 Assert.Equal(new List<string> { "first", "second" }, loaded.ImageData);
+
+                FileSerializer lost = new FileSerializer();
+                lost.Begin();
+                Assert.ThrowsAny<IOException>(() => lost.Serialize(path + "missing" + Path.DirectorySeparatorChar));
             }
             finally
             {

@@ -123,6 +123,12 @@ namespace ActiveReports.Tests
             pictures[0].Position = 0;
             AssertBarPicture(new Bitmap(pictures[0]));
 
+            // A row with no code gets a blank picture of its own.
+            table = SteelTable(1, "unread");
+            table.Rows[1][5] = DBNull.Value;
+            creater.CreateSteelImage(table, pictures);
+            AssertIndexes(table);
+
             creater.SgdReport = true;
             pictures.Clear();
             creater.CreateSteelImage(SteelTable("unread", 20), pictures);
@@ -141,6 +147,11 @@ namespace ActiveReports.Tests
             Bitmap bmp = new Bitmap(new MemoryStream(Convert.FromBase64String(pictures[0])));
             Assert.Equal(new Size(124, 34), bmp.Size);
             Assert.True(IsDark(bmp, 62, 20));
+
+            table = SteelTable(1, 1);
+            table.Rows[1][5] = DBNull.Value;
+            new SteelPicStringCreater().CreateSteelImage(table, pictures);
+            AssertIndexes(table);
         }
 
         static PointF Round(PointF pt)
@@ -169,6 +180,11 @@ namespace ActiveReports.Tests
             // The 90° point is (0.5, 1), the 180° point (0, 0.5).
             Assert.Equal(new PointF(0.5f, 1), Round(page.Lines.First().From));
             Assert.Equal(new PointF(0, 0.5f), Round(page.Lines.Last().To));
+
+            // 80° takes chords to 30° and 60°, then the last one to 80°, never past it.
+            page = new Page();
+            new SteelPicPainer().Draw(new RectangleF(0, 0, 1, 1), "G1:0,0,1,1,0,80,0", page);
+            Assert.Equal(3, page.Lines.Count);
         }
 
         [Fact]
@@ -180,6 +196,20 @@ namespace ActiveReports.Tests
             Assert.Equal(new PointF(0.5f, 0), Round(page.Lines.First().From));
             Assert.Equal(new PointF(1, 0.5f), Round(page.Lines.Last().To));
             Assert.All(page.Lines, line => Assert.True(line.From.Y <= 0.5f && line.To.Y <= 0.5f));
+
+            // From the bottom point past 0° to the right point: the quarter between them.
+            page = new Page();
+            new SteelPicPainer().Draw(new RectangleF(0, 0, 1, 1), "G1:0,0,1,1,0.5,1,1,0.5", page);
+            Assert.All(page.Lines, line => Assert.True(line.From.X >= 0.5f && line.To.X >= 0.5f));
+        }
+
+        [Fact]
+        public void Draw_turns_an_8_value_arc_from_its_start_point_past_0_degrees_to_its_end_point()
+        {
+            // On a circle of radius 0.4 in, from 45° below the right point to 45° above it.
+            Bitmap bmp = (Bitmap)new SteelDrawControl(PointFace()).Draw(1, 1, "G1:0.1,0.1,0.9,0.9,0.7828,0.7828,0.7828,0.2172", 1);
+            Assert.Contains(Enumerable.Range(62, 5), x => IsDark(bmp, x, 36));
+            Assert.DoesNotContain(Enumerable.Range(5, 5), x => IsDark(bmp, x, 36));
         }
     }
 }
