@@ -7,8 +7,8 @@ using System.Windows.Media.Imaging;
 namespace ActiveReports
 {
     /// <summary>
-    /// Enables or disables toolbar buttons by position; button i, image i and icon path i must be
-    /// added in the same order, so the three lists stay index-aligned.
+    /// Enables or disables toolbar buttons by position, in ToolBarCmd order; button i, image i and
+    /// icon path i must be added in the same order, so the three lists stay index-aligned.
     /// </summary>
     class BtnStateFactory
     {
@@ -104,67 +104,67 @@ namespace ActiveReports
         }
 
         /// <summary>
-        /// Positions 4, 5 and 8 are left out, so those buttons show their disabled icons in this
+        /// New, Design and Alert are left out, so those buttons show their disabled icons in this
         /// state.
         /// </summary>
         public void CreateInitState(string strName)
         {
             CmdState cmdState = new CmdState();
             List<int> newStateValue = new List<int>();
-            newStateValue.Add(0);
-            newStateValue.Add(1);
-            newStateValue.Add(2);
-            newStateValue.Add(3);
-            newStateValue.Add(6);
-            newStateValue.Add(7);
-            newStateValue.Add(9);
-            newStateValue.Add(10);
-            newStateValue.Add(11);
+            newStateValue.Add((int)ToolBarCmd.PrintCmd);
+            newStateValue.Add((int)ToolBarCmd.ExportCmd);
+            newStateValue.Add((int)ToolBarCmd.StasticsCmd);
+            newStateValue.Add((int)ToolBarCmd.PreviewCmd);
+            newStateValue.Add((int)ToolBarCmd.DetailCmd);
+            newStateValue.Add((int)ToolBarCmd.TreeCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexTempCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexLibCmd);
+            newStateValue.Add((int)ToolBarCmd.ConsectionCmd);
             cmdState.StateValue = newStateValue;
             cmdState.Name = strName;
             AddStates(cmdState);
         }
 
         /// <summary>
-        /// Same as the init state but also enables position 8.
+        /// Same as the init state but also enables Alert.
         /// </summary>
         public void CreateEcoIndexInitState(string strName)
         {
             CmdState cmdState = new CmdState();
             List<int> newStateValue = new List<int>();
-            newStateValue.Add(0);
-            newStateValue.Add(1);
-            newStateValue.Add(2);
-            newStateValue.Add(3);
-            newStateValue.Add(6);
-            newStateValue.Add(7);
-            newStateValue.Add(8);
-            newStateValue.Add(9);
-            newStateValue.Add(10);
-            newStateValue.Add(11);
+            newStateValue.Add((int)ToolBarCmd.PrintCmd);
+            newStateValue.Add((int)ToolBarCmd.ExportCmd);
+            newStateValue.Add((int)ToolBarCmd.StasticsCmd);
+            newStateValue.Add((int)ToolBarCmd.PreviewCmd);
+            newStateValue.Add((int)ToolBarCmd.DetailCmd);
+            newStateValue.Add((int)ToolBarCmd.TreeCmd);
+            newStateValue.Add((int)ToolBarCmd.AlertCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexTempCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexLibCmd);
+            newStateValue.Add((int)ToolBarCmd.ConsectionCmd);
             cmdState.StateValue = newStateValue;
             cmdState.Name = strName;
             AddStates(cmdState);
         }
 
         /// <summary>
-        /// Enables positions 4 and 5 as well; only 8 stays disabled.
+        /// Enables New and Design as well; only Alert stays disabled.
         /// </summary>
         public void CreateSelfInitState(string strName)
         {
             CmdState cmdState = new CmdState();
             List<int> newStateValue = new List<int>();
-            newStateValue.Add(0);
-            newStateValue.Add(1);
-            newStateValue.Add(2);
-            newStateValue.Add(3);
-            newStateValue.Add(4);
-            newStateValue.Add(5);
-            newStateValue.Add(6);
-            newStateValue.Add(7);
-            newStateValue.Add(9);
-            newStateValue.Add(10);
-            newStateValue.Add(11);
+            newStateValue.Add((int)ToolBarCmd.PrintCmd);
+            newStateValue.Add((int)ToolBarCmd.ExportCmd);
+            newStateValue.Add((int)ToolBarCmd.StasticsCmd);
+            newStateValue.Add((int)ToolBarCmd.PreviewCmd);
+            newStateValue.Add((int)ToolBarCmd.NewCmd);
+            newStateValue.Add((int)ToolBarCmd.DesignCmd);
+            newStateValue.Add((int)ToolBarCmd.DetailCmd);
+            newStateValue.Add((int)ToolBarCmd.TreeCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexTempCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexLibCmd);
+            newStateValue.Add((int)ToolBarCmd.ConsectionCmd);
 
             cmdState.StateValue = newStateValue;
             cmdState.Name = strName;
@@ -172,22 +172,22 @@ namespace ActiveReports
         }
 
         /// <summary>
-        /// Enables position 4 but not 5 or 8.
+        /// Enables New but not Design or Alert.
         /// </summary>
         public void CreateNewInitState(string strName)
         {
             CmdState cmdState = new CmdState();
             List<int> newStateValue = new List<int>();
-            newStateValue.Add(0);
-            newStateValue.Add(1);
-            newStateValue.Add(2);
-            newStateValue.Add(3);
-            newStateValue.Add(4);
-            newStateValue.Add(6);
-            newStateValue.Add(7);
-            newStateValue.Add(9);
-            newStateValue.Add(10);
-            newStateValue.Add(11);
+            newStateValue.Add((int)ToolBarCmd.PrintCmd);
+            newStateValue.Add((int)ToolBarCmd.ExportCmd);
+            newStateValue.Add((int)ToolBarCmd.StasticsCmd);
+            newStateValue.Add((int)ToolBarCmd.PreviewCmd);
+            newStateValue.Add((int)ToolBarCmd.NewCmd);
+            newStateValue.Add((int)ToolBarCmd.DetailCmd);
+            newStateValue.Add((int)ToolBarCmd.TreeCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexTempCmd);
+            newStateValue.Add((int)ToolBarCmd.IndexLibCmd);
+            newStateValue.Add((int)ToolBarCmd.ConsectionCmd);
             cmdState.StateValue = newStateValue;
             cmdState.Name = strName;
             AddStates(cmdState);
