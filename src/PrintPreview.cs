@@ -262,20 +262,20 @@ namespace ActiveReports
         //报表别名
         private string m_ReportName = null;
         //进度条获取
-        private BELRIRAProgressBar ReportControl = null;
+        private BELRIRAProgressBar m_ProgressBar = null;
        
         /// <summary>
         /// Excel是否导出成真正的XLS页面
         /// </summary>
         public bool bImportExcelPage = false;
 
-        public SimpleExportDlg(GrapeCity.ActiveReports.Design.DesignerReportType reportType, object report, GrapeCity.ActiveReports.Viewer.Wpf.Viewer reportViewer, string ReportName, BELRIRAProgressBar _ReportControl)
+        public SimpleExportDlg(GrapeCity.ActiveReports.Design.DesignerReportType reportType, object report, GrapeCity.ActiveReports.Viewer.Wpf.Viewer reportViewer, string ReportName, BELRIRAProgressBar _ProgressBar)
         {
             _reportType = reportType;
             _report = report;
             _reportViewer = reportViewer;
             m_ReportName = ReportName;
-            ReportControl = _ReportControl;
+            m_ProgressBar = _ProgressBar;
             InitializeComponent();
         }
         //无界面打印专门的构造函数
@@ -388,9 +388,9 @@ namespace ActiveReports
                                 xlsExport.FileFormat = GrapeCity.ActiveReports.Export.Excel.Section.FileFormat.Xls97Plus;
                         }
                         // The export runs synchronously between Begin and End of the progress bar.
-                        ReportControl.BeginProgressbar("正在导出，请稍后...");
+                        m_ProgressBar.BeginProgressbar("正在导出，请稍后...");
                         (cmbExportFormat.SelectedItem as SimpleSectionExport).Export(_sectionReport.Document, exportSaveFileDialog.FileName);
-                        ReportControl.EndProgressbar();
+                        m_ProgressBar.EndProgressbar();
                         MessageBox.Show((cmbExportFormat.SelectedItem as SimpleSectionExport).DisplayName + " " + Properties.Resources.ExportCompleteString);
                     }
                     break;
@@ -420,7 +420,7 @@ namespace ActiveReports
 
                         SimplePageExport export = (cmbExportFormat.SelectedItem as SimplePageExport);
                         string fileName = exportSaveFileDialog.FileName;
-                        ReportControl.BeginProgressbar("正在导出，请稍后...");
+                        m_ProgressBar.BeginProgressbar("正在导出，请稍后...");
                         // The provider takes the folder and the name without extension from the
                         // chosen path. For example, "D:\out\sales.pdf" gives the folder "D:\out"
                         // and the base name "sales".
@@ -428,7 +428,7 @@ namespace ActiveReports
                         // This renders the document the viewer currently holds, not _report, with
                         // the settings turned into the form the renderer takes.
                         _reportViewer.Render(export.RenderingExtension, streamProvider, export.Settings.GetSettings());
-                        ReportControl.EndProgressbar();
+                        m_ProgressBar.EndProgressbar();
                         MessageBox.Show((cmbExportFormat.SelectedItem as SimplePageExport).DisplayName + " " + Properties.Resources.ExportCompleteString);
                     }
                     break;
@@ -471,7 +471,7 @@ namespace ActiveReports
         {
             _report = null;
             _reportViewer = null;
-            ReportControl = null;
+            m_ProgressBar = null;
             _sectionReport = null;
             _runtime = null;
             cmbExportFormat = null;

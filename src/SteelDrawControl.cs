@@ -293,10 +293,10 @@ namespace ActiveReports
         /// Codes 0/2/6 put y at the top, 8/10/14 at the bottom, and 24/26/30 at the middle. Unknown
         /// codes fall back to top-left at (x, y).
         /// </summary>
-        private PointF GetTextRectLeftTopPt(Graphics _Graphic, Font Font, int nAlic, string str, float x, float y)
+        private PointF GetTextRectLeftTopPt(Graphics _Graphic, Font Font, int nAlign, string str, float x, float y)
         {
             SizeF size = _Graphic.MeasureString(str, Font);
-            switch (nAlic)
+            switch (nAlign)
             {
                 case 0:
                     {

@@ -23,7 +23,7 @@ namespace ActiveReports
         //表示整个报表是否是检查所用的报表，如果是，则这个量为true
         bool m_bSgdReport = false;
         /// <summary>
-        /// Picks which column holds the format type: column 30 when true, column 28 otherwise.
+        /// Picks which column holds the row height: column 30 when true, column 28 otherwise.
         /// </summary>
         public bool SgdReport
         {
@@ -75,10 +75,10 @@ namespace ActiveReports
                 {
                     float fSteelWidth = m_fWidth;
                     float fSteelHeight = m_fHeight;
-                    // The format type is read only from the first row with each code; later rows
-                    // with the same code reuse that image whatever their own type.
-                    int msgSteelFormatType = m_bSgdReport ? Convert.ToInt32(_Row[30]) : Convert.ToInt32(_Row[28]);
-                    _List.Add(DrawSteel.DrawStream(fSteelWidth, fSteelHeight, SteelCode, msgSteelFormatType));
+                    // The row height is read only from the first row with each code; later rows
+                    // with the same code reuse that image whatever their own height.
+                    int nRowHeight = m_bSgdReport ? Convert.ToInt32(_Row[30]) : Convert.ToInt32(_Row[28]);
+                    _List.Add(DrawSteel.DrawStream(fSteelWidth, fSteelHeight, SteelCode, nRowHeight));
 
                     _dictoary.Add(SteelCode, nIndex);
                     // Column 5 changes from code to index, so calling this twice on one table
