@@ -26,15 +26,12 @@ namespace ActiveReports
             // Starts at 0, so an empty queue changes nothing and a row of zero-height controls
             // stays at 0.
             float fCommonHeight = 0;
-            ARControl control;
-            foreach (ARControl control_ in _ListControl)
+            foreach (ARControl control in _ListControl)
             {
-                control = control_ as ARControl;
                 if (fCommonHeight < control.Height) fCommonHeight = control.Height;
             }
-            foreach (ARControl control_ in _ListControl)
+            foreach (ARControl control in _ListControl)
             {
-                control = control_ as ARControl;
                 control.Height = fCommonHeight;
             }
 

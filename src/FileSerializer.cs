@@ -67,10 +67,8 @@ namespace ActiveReports
 
                 GC.Collect();
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                string s = ex.Message;
-
                 EndReportData();
                 EndImageData();
                 throw;

@@ -40,14 +40,13 @@ namespace ActiveReports
         /// </summary>
         public void CreateTempPath()
         {
-            string mPath = GetAppPath();
-            strPath = mPath;
+            strPath = GetAppPath();
 
-            if (!System.IO.Directory.Exists(mPath))
-                System.IO.Directory.CreateDirectory(mPath);
+            if (!System.IO.Directory.Exists(strPath))
+                System.IO.Directory.CreateDirectory(strPath);
             else
             {
-                string[] entries = System.IO.Directory.GetFileSystemEntries(mPath);
+                string[] entries = System.IO.Directory.GetFileSystemEntries(strPath);
                 foreach (string strTmp in entries)
                 {
                     if (System.IO.File.Exists(strTmp))

@@ -67,11 +67,10 @@ namespace ActiveReports
                 SteelGraphInfo._Dispose();
                 return fmtImage;
             }
-            catch (System.SystemException Exp)
+            catch (System.SystemException)
             {
                 // Any SystemException ends drawing early, and the image as drawn so far is still
                 // returned.
-                string strError = Exp.Message;
             }
 
             return fmtImage;
@@ -100,9 +99,8 @@ namespace ActiveReports
                     }
                     SteelGraphInfo._Dispose();
                 }
-                catch (System.SystemException Exp)
+                catch (System.SystemException)
                 {
-                    string strError = Exp.Message;
                 }
                 MemoryStream ms = new MemoryStream();
                 // Must run inside the using block, before the bitmap is disposed.
@@ -150,9 +148,8 @@ namespace ActiveReports
                 {
                     // m_varPosList and m_textAligh are indexed in step with m_valList, so they
                     // must be at least as long.
-                    PointF pt = new PointF(SteelGraphInfo.m_varPosList.ElementAt(i).m_fX, SteelGraphInfo.m_varPosList.ElementAt(i).m_fY);
-                    float x = pt.X;
-                    float y = pt.Y;
+                    float x = SteelGraphInfo.m_varPosList.ElementAt(i).m_fX;
+                    float y = SteelGraphInfo.m_varPosList.ElementAt(i).m_fY;
                     PointF LeftTopPt = GetTextRectLeftTopPt(_Graphic, ft, SteelGraphInfo.m_textAligh.ElementAt(i), SteelGraphInfo.m_valList.ElementAt(i), x, y);
                     // An empty m_textDegree means every label is unrotated. A non-empty one must
                     // match m_valList in length.
@@ -197,7 +194,7 @@ namespace ActiveReports
                         for (int k = 3; k < m_val.Count - 1; k += 2)
                         {
                             PointF pt2 = new PointF(m_val.ElementAt(k), m_val.ElementAt(k + 1));
-                            _Graphic.DrawLine(pen, new PointF(pt.X, pt.Y), new PointF(pt2.X, pt2.Y));
+                            _Graphic.DrawLine(pen, pt, pt2);
                             pt = pt2;
                         }
                     }
@@ -208,7 +205,7 @@ namespace ActiveReports
                         for (int k = 3; k < m_val.Count - 1; k += 2)
                         {
                             PointF pt2 = new PointF(m_val.ElementAt(k), m_val.ElementAt(k + 1));
-                            _Graphic.DrawLine(pen, new PointF(pt.X, pt.Y), new PointF(pt2.X, pt2.Y));
+                            _Graphic.DrawLine(pen, pt, pt2);
                             pt = pt2;
                         }
                         pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;

@@ -22,8 +22,7 @@ namespace ActiveReports
         public void Draw(RectangleF rRect, string strData, Page pg)
         {
             ReportExchange.ARSteelGraphInfo SteelGraphInfo = new ReportExchange.ARSteelGraphInfo();
-            bool bGetInfo = true;
-            bGetInfo = GetARSteelGraphInfo(strData, rRect, SteelGraphInfo);
+            bool bGetInfo = GetARSteelGraphInfo(strData, rRect, SteelGraphInfo);
 
             if (bGetInfo)
             {
@@ -43,9 +42,8 @@ namespace ActiveReports
                         // angles leave it at 0, and it is reset after every label.
                         if (Math.Abs(dDegree) > 0.001)
                             pg.TextAngle = Convert.ToInt32(dDegree * 10);
-                        PointF pt = new PointF(SteelGraphInfo.m_varPosList.ElementAt(i).m_fX, SteelGraphInfo.m_varPosList.ElementAt(i).m_fY);
-                        float x = pt.X;
-                        float y = pt.Y;
+                        float x = SteelGraphInfo.m_varPosList.ElementAt(i).m_fX;
+                        float y = SteelGraphInfo.m_varPosList.ElementAt(i).m_fY;
                         // Each label goes into a fixed-size box at (x, y). Alignment codes are not
                         // used here.
                         pg.DrawText(SteelGraphInfo.m_valList.ElementAt(i), x, y, 0.33333334F, 0.16666667F);
@@ -53,9 +51,8 @@ namespace ActiveReports
                     }
                     else
                     {
-                        PointF pt = new PointF(SteelGraphInfo.m_varPosList.ElementAt(i).m_fX, SteelGraphInfo.m_varPosList.ElementAt(i).m_fY);
-                        float x = pt.X;
-                        float y = pt.Y;
+                        float x = SteelGraphInfo.m_varPosList.ElementAt(i).m_fX;
+                        float y = SteelGraphInfo.m_varPosList.ElementAt(i).m_fY;
                         pg.DrawText(SteelGraphInfo.m_valList.ElementAt(i), x, y, 0.33333334F, 0.16666667F);
                     }
                 }
@@ -65,7 +62,7 @@ namespace ActiveReports
                 Color backupBackColor = pg.BackColor;
                 Color backupForeColor = pg.ForeColor;
                 PenStyles backUpPenStyle = pg.PenStyle;
-                short backUpPenWidth = pg.PenWidth; ;
+                short backUpPenWidth = pg.PenWidth;
                 pg.BackColor = Color.Purple;
                 pg.ForeColor = Color.Black;
                 pg.PenStyle = PenStyles.Solid;

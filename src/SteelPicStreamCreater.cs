@@ -73,12 +73,10 @@ namespace ActiveReports
                 SteelCode = Convert.ToString(_Row[5]);
                 if (!_dictoary.ContainsKey(SteelCode))
                 {
-                    float fSteelWidth = m_fWidth;
-                    float fSteelHeight = m_fHeight;
                     // The row height is read only from the first row with each code; later rows
                     // with the same code reuse that image whatever their own height.
                     int nRowHeight = m_bSgdReport ? Convert.ToInt32(_Row[30]) : Convert.ToInt32(_Row[28]);
-                    _List.Add(DrawSteel.DrawStream(fSteelWidth, fSteelHeight, SteelCode, nRowHeight));
+                    _List.Add(DrawSteel.DrawStream(m_fWidth, m_fHeight, SteelCode, nRowHeight));
 
                     _dictoary.Add(SteelCode, nIndex);
                     // Column 5 changes from code to index, so calling this twice on one table
