@@ -125,18 +125,18 @@ namespace ActiveReports
         }
 
         /// <summary>
-        /// Draws the labels first, then the graph primitives. bError is true only when the info is
-        /// non-null and has at least one graph entry. Otherwise nothing is drawn, labels included.
+        /// Draws the labels first, then the graph primitives, only when the info is non-null and
+        /// has at least one graph entry. Otherwise nothing is drawn, labels included.
         /// </summary>
         public void DrawSteel(Graphics _Graphic, ReportExchange.ARSteelGraphInfo SteelGraphInfo)
         {
-            bool bError = false;
+            bool bHasGraph = false;
             if (SteelGraphInfo != null)
             {
                 if (SteelGraphInfo.m_graphList.Count > 0)
-                    bError = true;
+                    bHasGraph = true;
             }
-            if (bError)
+            if (bHasGraph)
             {
                 // Overrides whatever hint the caller set on the Graphics.
                 _Graphic.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
